@@ -85,7 +85,6 @@ public class CameraMotor : MonoBehaviour
         else
         {
             shake = 0;
-            transform.position = moveVector ;
         }
 
         if ((cameraEffect % 12) == 0 && Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)

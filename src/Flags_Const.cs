@@ -30,7 +30,7 @@ public class Flags_Const : MonoBehaviour
 	void Start () {
         isPlayerAlive = true;
         gameStarted = false;
-        verticalVelocity = 0f;
+        PlayerModel.verticalVelocity = 0f;
         // GameObject.Find skips inactive objects, so all three characters must start active.
         // Unknown ids fall back to case 0.
         switch(PlayerPrefs.GetInt("selected_char"))
