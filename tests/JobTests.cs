@@ -8,12 +8,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of shared/jobs.md, driven through the example's scenes as a player would.</summary>
-public class JobTests
+/// <summary>Drives the example's scenes as a player would.</summary>
+public abstract class GameTest
 {
     protected readonly StringWriter log = new StringWriter();
 
-    public JobTests()
+    protected GameTest()
     {
         // A new process: fresh engine and the scripts' statics at their first values, then the menu's first frames.
         Console.SetOut(log);
@@ -55,6 +55,11 @@ public class JobTests
         return g;
     }
 
+}
+
+/// <summary>One test a job of shared/jobs.md.</summary>
+public class JobTests : GameTest
+{
     [Fact]
     public void MainMenuOpens()
     {
