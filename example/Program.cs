@@ -36,9 +36,11 @@ public static class Program
             case "click" when w.Length == 3 && int.TryParse(w[2], out var k):
                 return Click(w[1], k);
             case "key" when w.Length == 2:
-                return Input.buttons.Add(w[1]) || true;
+                Input.buttons.Add(w[1]);
+                return true;
             case "key" when w.Length == 3 && w[2] == "up":
-                return Input.buttons.Remove(w[1]) || true;
+                Input.buttons.Remove(w[1]);
+                return true;
             case "axis" when w.Length == 3 && Num(2):
                 Input.axes[w[1]] = n;
                 return true;
