@@ -85,9 +85,8 @@ public class AdsController : MonoBehaviour
     private void Interstitial_OnAdClosed(object sender, System.EventArgs e)
 
     {
-        // Reloads the same InterstitialAd, so the handlers attached in RequestInterstitial stay
-        // attached.
-        interstitial.LoadAd(reqInter);
+        // A shown InterstitialAd is used up, so a new one is made and loaded.
+        RequestInterstitial();
     }
 
     private static void showInter()

@@ -87,7 +87,7 @@ public class CameraMotor : MonoBehaviour
             shake = 0;
         }
 
-        if ((cameraEffect % 12) == 0 && Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
+        if (cameraEffect >= 12 && Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
             transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(new Vector3(27.154f, 0, 35)), Time.deltaTime * 6);
             // Invoke runs on scaled time, so while Time.timeScale is 0.2 this 4 s delay takes 20 s

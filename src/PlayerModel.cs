@@ -56,6 +56,7 @@ public class PlayerModel : MonoBehaviour
 
     public void topSpeed()
     {
+        isMaxSpeed = false;
         transform.GetChild(2).gameObject.SetActive(true);
         Sound.PlayOneShot(maxSpeed);
         Invoke("endSpeed", 1.3f);
@@ -187,7 +188,7 @@ public class PlayerModel : MonoBehaviour
                 jump();
              }
             if (isDance) dance();
-            // Runs every grounded frame while isMaxSpeed is set. endSpeed clears it after 1.3 s.
+            // Runs on the first grounded frame after the pickup; topSpeed clears the flag.
             if (isMaxSpeed) topSpeed();
             if(isFlying)
             {

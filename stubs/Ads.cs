@@ -44,14 +44,16 @@ namespace GoogleMobileAds.Api
     {
         public static int failLoads;
         readonly string id;
-        bool loaded;
+        bool loaded, used;
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
         public InterstitialAd(string id) => this.id = id;
 
+        /// <summary>An ad that was shown is used up and loads nothing more.</summary>
         public void LoadAd(AdRequest request)
         {
+            if (used) return;
             loaded = failLoads == 0;
             Console.WriteLine($"Interstitial {id} " + (loaded ? "loaded" : "failed to load"));
             if (!loaded)
@@ -68,6 +70,7 @@ namespace GoogleMobileAds.Api
         {
             if (!loaded) return;
             loaded = false;
+            used = true;
             Console.WriteLine($"Interstitial {id} shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }

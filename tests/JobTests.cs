@@ -122,6 +122,8 @@ public class JobTests : GameTest
         Run("axis Horizontal 1", "wait 0.5");
         var camera = GameObject.Find("Main Camera").transform.position;
         Assert.True(Player.position.x > 1 && camera.x == 0 && camera.y == 2.5f);
+        Run("wait 8");
+        Assert.True(GameObject.Find("Main Camera").transform.rotation.z > 0.2f);
     }
 
     [Fact]
@@ -158,6 +160,9 @@ public class JobTests : GameTest
         Assert.Equal(new Vector3(-0.04f, 2.45f, 58.63f).x, GameObject.Find("Powerup").transform.position.x, 2);
         Assert.True(GameObject.Find("Powerup").transform.position.z < 58.63f);
         Assert.True(Flags_Const.isPlayerAlive);
+        var bar = Ahead(Spawner.collect_obstacle[5], 60);
+        for (int f = 0; f < 15; f++) Engine.Frame(1 / 30f);
+        Assert.Equal(45, bar.transform.position.z, 2);
     }
 
     [Fact]
@@ -231,6 +236,7 @@ public class JobTests : GameTest
         Assert.False(PlayerModel.isMaxSpeed);
         Run("wait 0.7");
         Assert.Equal(2.5f, GameObject.Find("Main Camera").transform.position.y);
+        Assert.Single(log.ToString().Split(Environment.NewLine), l => l == "Sound once topSpeed");
     }
 
     [Fact]
