@@ -10,7 +10,7 @@ public class BarDownScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
-			transform.Translate (0, 0, -objectSpeed); // speed 
+			transform.Translate (0, 0, -objectSpeed * 60 * Time.deltaTime); // speed 
 	}
 
 	public void OnTriggerEnter(Collider col) {

@@ -14,7 +14,7 @@ public class ChoukScript : MonoBehaviour
 	void Update () {
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
-            transform.Translate(0, 0, -speed);
+            transform.Translate(0, 0, -speed * 60 * Time.deltaTime);
         }
 	}
 

@@ -14,6 +14,9 @@ public class Flags_Const : MonoBehaviour
     /// exactly this name.
     /// </summary>
     public static string playerName;
+	/// <summary>
+	/// How far a mover goes in 1/60 s; movers scale it by Time.deltaTime.
+	/// </summary>
 	public static float speed = 0.5f;
 
     public static int rings;

@@ -8,7 +8,7 @@ public class PenguinScript : MonoBehaviour
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
             // Moves toward +z, opposite to most obstacles. Speed is read once at creation.
-            transform.Translate(0, 0, objectSpeed);
+            transform.Translate(0, 0, objectSpeed * 60 * Time.deltaTime);
         }
     }
 

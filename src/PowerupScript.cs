@@ -10,7 +10,7 @@ public class PowerupScript : MonoBehaviour
 	void Update () {
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
-            transform.Translate(-objectSpeed, 0, 0);
+            transform.Translate(-objectSpeed * 60 * Time.deltaTime, 0, 0);
         }
     }
 }

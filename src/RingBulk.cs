@@ -13,7 +13,7 @@ public class RingBulk : MonoBehaviour
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
             // Rings travel at 2.5 times the pace and are removed once z reaches -15.
-            transform.Translate(0, 0, -(objectSpeed * 2.5f));
+            transform.Translate(0, 0, -(objectSpeed * 2.5f * 60 * Time.deltaTime));
         }
         if (this != null)
         {

@@ -12,7 +12,7 @@ public class SawScript : MonoBehaviour {
 
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
-            transform.Translate(-speed, 0, 0);
+            transform.Translate(-speed * 60 * Time.deltaTime, 0, 0);
         }
     }
 

@@ -12,7 +12,7 @@ public class SuperRing : MonoBehaviour
     {
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
-            transform.Translate(0, 0, -speed);
+            transform.Translate(0, 0, -speed * 60 * Time.deltaTime);
         }        
     }
     void OnTriggerEnter(Collider col)

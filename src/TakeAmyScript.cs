@@ -21,7 +21,7 @@ public class TakeAmyScript : MonoBehaviour
     {
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused && !arrived)
         {
-            transform.Translate(0, 0, speed);
+            transform.Translate(0, 0, speed * 60 * Time.deltaTime);
         }		
 	}
     void OnTriggerEnter(Collider col)

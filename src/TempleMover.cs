@@ -9,7 +9,7 @@ public class TempleMover : MonoBehaviour
         // on x or z.
         if (Flags_Const.isPlayerAlive && Flags_Const.gameStarted && !Flags_Const.isGamePaused)
         {
-            transform.Translate(0, 0, -objectSpeed);
+            transform.Translate(0, 0, -objectSpeed * 60 * Time.deltaTime);
         }
 
         if (transform.position.x <= -20 || transform.position.z <= -20) Object.Destroy(this.gameObject);

@@ -6,7 +6,7 @@ public class TopSpeed : MonoBehaviour {
 	void Update () {
         if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused)
         {
-            transform.Translate(0,objectSpeed, 0);
+            transform.Translate(0,objectSpeed * 60 * Time.deltaTime, 0);
         }
     }
 

@@ -12,7 +12,7 @@ public class TunnelMover : MonoBehaviour
         // Waits for gameStarted, so tunnels stay still during the intro.
         if (Flags_Const.isPlayerAlive && Flags_Const.gameStarted && !Flags_Const.isGamePaused)
         {
-            transform.Translate(0, 0, -speed);
+            transform.Translate(0, 0, -speed * 60 * Time.deltaTime);
         }
     }
 }

@@ -11,7 +11,7 @@ public class bartranslate : MonoBehaviour
 	void Update () {
 
 	    if (Flags_Const.isPlayerAlive && !Flags_Const.isGamePaused) {
-			transform.Translate (0, 0, -objectSpeed);
+			transform.Translate (0, 0, -objectSpeed * 60 * Time.deltaTime);
 		}	
 	}
 
