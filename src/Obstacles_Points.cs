@@ -16,7 +16,7 @@ public class Obstacles_Points : MonoBehaviour
     float specialTimeElapsed;
 
     float spawnCycle = 1.5f;
-    float sPecialSpawnCycle = 20;
+    float specialSpawnCycle = 20;
 
     float barUnderY = 0.61f;
     float barUpY = 0.38f;
@@ -45,8 +45,8 @@ public class Obstacles_Points : MonoBehaviour
     public void createHighRings(float x)
     {
         // Index 3 of collect_obstacle is placed at height 3 and z 30, at the given x.
-        GameObject th = Object.Instantiate(collect_obstacle[3]);
-        th.transform.position = new Vector3(x, 3, 30);
+        GameObject highRings = Object.Instantiate(collect_obstacle[3]);
+        highRings.transform.position = new Vector3(x, 3, 30);
     }
 
      public  GameObject instantiateObstCollec(int elm = -1)
@@ -79,13 +79,13 @@ void Start () {
             if (timeElapsed > spawnCycle)
             {
                 string objectTag;
-                if(specialTimeElapsed>= sPecialSpawnCycle)
+                if(specialTimeElapsed>= specialSpawnCycle)
                 {
                     temp = instantiateSpecial();
                     objectTag = temp.transform.tag;
                     // Subtracting the cycle instead of zeroing keeps the overshoot, so spawns do
                     // not drift. A check at 1.52 s carries 0.02 s over.
-                    specialTimeElapsed -= sPecialSpawnCycle;
+                    specialTimeElapsed -= specialSpawnCycle;
                     timeElapsed -= spawnCycle;
                 }
                 else

@@ -13,7 +13,7 @@ public class PlayerModel : MonoBehaviour
     /// Multiplier on verticalVelocity. It is 2.5 normally, fly sets -0.75, and it steps back up
     /// while airborne.
     /// </summary>
-    public static float downBitch = 2.5f;
+    public static float verticalMultiplier = 2.5f;
     public static float verticalVelocity;
     public static bool amySaved;
     public Obstacles_Points obpt;
@@ -78,7 +78,7 @@ public class PlayerModel : MonoBehaviour
         Sound.PlayOneShot(flySound);
         GetComponent<Animator>().Play("fly");
         verticalVelocity = 4.5f;
-        downBitch = -0.75f;
+        verticalMultiplier = -0.75f;
         Invoke("endFly", 0.7f);
     }
     public void endFly()
@@ -199,9 +199,9 @@ public class PlayerModel : MonoBehaviour
         {
             // From -0.75, thirteen airborne frames of +0.25 reach exactly 2.5, which a float holds
             // exactly, so this test ends the climb. isFlying stays true until then.
-            if (downBitch != 2.5f)
+            if (verticalMultiplier != 2.5f)
             {
-                downBitch += 0.25f;
+                verticalMultiplier += 0.25f;
                 verticalVelocity -= Time.deltaTime;
             }
             else
@@ -241,7 +241,7 @@ public class PlayerModel : MonoBehaviour
 		{
 			// A jump starts at 4 × 2.5 = 10 units/s upward. Gravity takes 12 × 2.5 = 30 units/s
 			// off that each second.
-			moveVector.y = verticalVelocity * downBitch;
+			moveVector.y = verticalVelocity * verticalMultiplier;
 		}
         moveVector.z = 0;
         controller.Move (moveVector * Time.deltaTime);

@@ -21,7 +21,7 @@ public abstract class GameTest
         Flags_Const.soundOn = true;
         Flags_Const.speed = 0.5f;
         Behaviours.isObstTouched = PlayerModel.isFlying = PlayerModel.isMaxSpeed = false;
-        PlayerModel.downBitch = 2.5f;
+        PlayerModel.verticalMultiplier = 2.5f;
         Scenes.Register();
         Engine.Load("MainMenu");
         Run("wait 0.1");
