@@ -35,8 +35,7 @@ public class MainMenuManager : MonoBehaviour
 
         // GetFloat returns 0 when no score is saved yet. The stored float is truncated for
         // display.
-        string high = ((int)PlayerPrefs.GetFloat("HighestScore")) + string.Empty;
-        highestscore.text = "Highest Score : " + high;
+        highestscore.text = "Highest Score : " + (int)PlayerPrefs.GetFloat("HighestScore");
         tutorial.SetActive(false);        
 
     }

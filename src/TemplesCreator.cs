@@ -28,16 +28,14 @@ public class TemplesCreator : MonoBehaviour
             {
                 if (timeElapsedTunnel > tunnelCycle)
                 {
-                    temp = (GameObject)Object.Instantiate(tunnel);
-                    Vector3 pos = temp.transform.position;
+                    temp = Object.Instantiate(tunnel);
                     temp.transform.position = new Vector3(0.13f, 6.65f, 80);
                     timeElapsedTunnel -= tunnelCycle;
                     timeElapsed -= 2 * spawnCycle;
                 }
                 else
                 {
-                    temp = (GameObject)Object.Instantiate(powerup);
-                    Vector3 pos = temp.transform.position;
+                    temp = Object.Instantiate(powerup);
                     temp.transform.position = new Vector3(-0.04f, 2.45f, 58.63f);
                     timeElapsed -= spawnCycle;
                 }
